@@ -279,6 +279,24 @@ namespace CncSkinning
             SUCCESS
         }
 
+        /// <summary>
+        /// PC to MPU system variable bits, by bit number
+        /// </summary>
+        public enum PcToMpuSysVarBit
+        {
+            SV_PROGRAM_RUNNING,
+            SV_JOB_IN_PROGRESS
+        }
+
+        /// <summary>
+        /// MPU to PC system variable bits, by bit number
+        /// </summary>
+        public enum MpuToPcSysVarBit
+        {
+            SV_SKINNING_EVENT_1,
+            SV_SKINNING_EVENT_2
+        }
+
 
         //REGION: Classes
 
