@@ -5919,6 +5919,8 @@ namespace CncSkinning
                 return ReturnCode.ERROR_OUT_OF_RANGE;
             if (response == "ERROR_VALIDATION")
                 return ReturnCode.ERROR_VALIDATION;
+            if (response == "ERROR_INVALID_REQUEST")
+                return ReturnCode.ERROR_INVALID_REQUEST;
 
             if (response.IndexOf("SUCCESS") != -1)
                 return ReturnCode.SUCCESS;
@@ -5938,6 +5940,8 @@ namespace CncSkinning
 
             if (response == null)
                 return ReturnCode.ERROR_UNKNOWN;
+            if (response == "PIPEISBROKEN")
+                return ReturnCode.ERROR_PIPE_IS_BROKEN;
             if (response == "ERROR_INVALID_ARGUMENT")
                 return ReturnCode.ERROR_INVALID_ARGUMENT;
             if (response == "ERROR_INVALID_AXIS")
@@ -5954,6 +5958,8 @@ namespace CncSkinning
                 return ReturnCode.ERROR_OUT_OF_RANGE;
             if (response == "ERROR_INVALID_REQUEST")
                 return ReturnCode.ERROR_INVALID_REQUEST;
+            if (response == "ERROR_VALIDATION")
+                return ReturnCode.ERROR_VALIDATION;
 
             if (response.IndexOf("SUCCESS") != -1)
             {
