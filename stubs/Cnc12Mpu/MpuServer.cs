@@ -68,7 +68,7 @@ namespace Cnc12Mpu
             foreach (string line in File.ReadAllLines(state_file))
             {
                 int split = line.IndexOf('=');
-                if (line.Trim().Length == 0 || line.StartsWith("#") || split < 0)
+                if (line.StartsWith("#") || split < 0)
                     continue;
                 State[line.Substring(0, split)] = line.Substring(split + 1);
             }
