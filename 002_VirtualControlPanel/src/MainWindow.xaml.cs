@@ -88,6 +88,7 @@ namespace VirtualControlPanel
         {
             if (!optionsWindowOpen)
             {
+                Options.loadXamlFromFile = true;
                 optionsWindow = new Options();
                 optionsWindow.Show();
                 optionsWindowOpen = true;
