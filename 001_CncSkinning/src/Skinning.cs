@@ -184,7 +184,7 @@ namespace CncSkinning
                 if ( value == false )
                 {
                     const string command = "STATE_SAVE";
-                    SendAndReceive(command, out string sav_response);
+                    SendAndReceive(command, out string sav_response, true);
                 }
 
                 m_burst = value;
@@ -934,7 +934,7 @@ namespace CncSkinning
                 string command = v_SKINNING_COMMAND + (int)axis + S_REVERSAL;
                 m_parent.SendAndReceive(command, out string response);
                 var rc = FromString(response, out string value);
-                is_axis_reversed = Convert.ToDouble(value) == 1;
+                is_axis_reversed = rc == ReturnCode.SUCCESS && Convert.ToDouble(value) == 1;
                 return rc;
             }
 
@@ -1648,7 +1648,7 @@ namespace CncSkinning
                 const string v_SKINNING_COMMAND = "SYS_GET_PLCEXP1616NumberofDevices";
                 m_parent.SendAndReceive(v_SKINNING_COMMAND, out string response);
                 var rc = FromString(response, out string value);
-                if (response.Contains("FAILED"))
+                if (rc != ReturnCode.SUCCESS || response.Contains("FAILED"))
                 {
                     number_of_devices = 0;
                     return rc;
@@ -1683,7 +1683,7 @@ namespace CncSkinning
 
                 m_parent.SendAndReceiveRaw(v_SKINNING_COMMAND, out string response);
                 var rc = FromString(response, out string value);
-                encexp12Connected = Convert.ToBoolean(value);
+                encexp12Connected = rc == ReturnCode.SUCCESS && Convert.ToBoolean(value);
 
                 return rc;
             }
@@ -2583,6 +2583,7 @@ namespace CncSkinning
                     return rc;
                 }
 
+                value = string.Join("_", response.Split('_').Skip(1));
                 return rc;
             }
         }
@@ -2766,6 +2767,9 @@ namespace CncSkinning
 
                 foreach (IOMBit bit in bitList)
                 {
+                    if (sb[sb.Length - 1] != '_')
+                        sb.Append('_');
+
                     switch (bit.type)
                     {
                         case BitType.Input:
@@ -2784,7 +2788,7 @@ namespace CncSkinning
 
                 m_parent.SendAndReceiveRaw(sb.ToString(), out string response);
 
-                if (response.Length == bitList.Count)
+                if (response != null && response.Length == bitList.Count)
                 {
                     //Set the states correctly for the respective bits
                     int i = 0;
@@ -2804,11 +2808,13 @@ namespace CncSkinning
                 if (bitNumber < 0 || bitNumber > 1312)
                 {
                     io_state = IOState.IO_INDEX_OUT_OF_RANGE;
+                    return ReturnCode.ERROR_INVALID_PLC_BIT_NUMBER;
                 }
 
                 if (bitType == BitType.Memory && bitNumber > 1024)
                 {
                     io_state = IOState.IO_INDEX_OUT_OF_RANGE;
+                    return ReturnCode.ERROR_INVALID_PLC_BIT_NUMBER;
                 }
 
                 string command = "PLC_GetIoState_" + bitNumber + "_";
@@ -2894,7 +2900,7 @@ namespace CncSkinning
 
             private ReturnCode SetInputOrForceState(int inputBit, int state, bool isForce)
             {
-                if (inputBit < 0 || inputBit > 80)
+                if (inputBit < 1 || inputBit > 80)
                 {
                     return ReturnCode.ERROR_INVALID_PLC_BIT_NUMBER;
                 }
@@ -2950,9 +2956,17 @@ namespace CncSkinning
                 //Grab the mutex
                 m_parent.m_mutex.WaitOne();
 
-                m_parent.m_system_pipe.Write(skinningPacket, 0, skinningPacket.Length);
+                string response;
+                try
+                {
+                    m_parent.m_system_pipe.Write(skinningPacket, 0, skinningPacket.Length);
 
-                string response = new StreamReader(m_parent.m_system_pipe).ReadLine();
+                    response = new StreamReader(m_parent.m_system_pipe).ReadLine();
+                }
+                catch (Exception)
+                {
+                    response = "PIPEISBROKEN";
+                }
 
                 //Release the mutex so other collaborators can use also
                 m_parent.m_mutex.ReleaseMutex();
@@ -3166,7 +3180,7 @@ namespace CncSkinning
             /// <returns><c>ReturnCode type</c> for various function returns</returns>
             public ReturnCode SetInputForceState(int inputBit, ForceState state)
             {
-                return SetInputOrForceState(inputBit, (state == ForceState.NotForced) ? 0 : 1, true);
+                return SetInputOrForceState(inputBit, (int)state, true);
             }
 
             /// <summary>
@@ -3987,7 +4001,7 @@ namespace CncSkinning
                 else if (value == "FeedHoldOff")
                     feed_hold_state = FeedHoldState.FEED_HOLD_OFF;
                 else
-                    feed_hold_state = FeedHoldState.FEED_HOLD_OFF;
+                    feed_hold_state = FeedHoldState.UNKNOWN;
 
                 return rc;
             }
@@ -4898,6 +4912,11 @@ namespace CncSkinning
                 var rc = FromString(response);
                 Info tinfo = new Info();
                 List<Info> retVal = new List<Info>();
+                if (rc != ReturnCode.SUCCESS)
+                {
+                    ToolLibrary = retVal;
+                    return rc;
+                }
                 response = response.Remove(0, 8);
 
                 List<string> tools = response.Split(new string[] { @"\a:" }, StringSplitOptions.None).ToList();
@@ -4909,7 +4928,7 @@ namespace CncSkinning
                 tools.RemoveAt(0);
                 for (int i = 0; i < tools.Count; i++)
                 {
-                    List<string> data = tools[i].Split('_').ToList();
+                    List<string> data = tools[i].Split(new[] { '_' }, 10).ToList();
                     tinfo.number = Convert.ToInt32(data[0]);
                     tinfo.bin = Convert.ToInt32(data[1]);
                     tinfo.h_number = Convert.ToInt32(data[2]);
@@ -4975,7 +4994,7 @@ namespace CncSkinning
                     return rc;
                 }
 
-                description = value;
+                description = string.Join("_", response.Split('_').Skip(1));
 
                 return rc;
             }
@@ -4997,7 +5016,7 @@ namespace CncSkinning
                     return rc;
                 }
 
-                description = value;
+                description = string.Join("_", response.Split('_').Skip(1));
 
                 return rc;
             }

@@ -27,5 +27,14 @@ namespace CncSkinning.Tests
             Assert.Equal("AXS_GET_2_P-FAST-JOG-PROBE_1", Mpu.Sent);
             Assert.Equal(40, rate);
         }
+
+        [Fact]
+        public void AxisReversalErrorReplyIsReturned()
+        {
+            Mpu.Server.State["AXS_GET_4_REVERSAL"] = "ERROR_INVALID_AXIS";
+
+            Assert.Equal(Skinning.ReturnCode.ERROR_INVALID_AXIS, Mpu.Client.axis.GetAxisReversal(Skinning.Axes.AXIS_5, out bool is_axis_reversed));
+            Assert.False(is_axis_reversed);
+        }
     }
 }

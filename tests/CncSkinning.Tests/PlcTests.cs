@@ -41,6 +41,8 @@ namespace CncSkinning.Tests
             Assert.Equal("PLC_SetIoForceState_2_2_2_1", Mpu.Sent);
             Assert.Equal(Skinning.ReturnCode.SUCCESS, Plc.SetInputForceState(4, Skinning.Plc.ForceState.ForcedOn));
             Assert.Equal("PLC_SetInputForceState_3_1_1", Mpu.Sent);
+            Assert.Equal(Skinning.ReturnCode.SUCCESS, Plc.SetInputForceState(4, Skinning.Plc.ForceState.ForcedOff));
+            Assert.Equal("PLC_SetInputForceState_3_2_1", Mpu.Sent);
             Assert.Equal(Skinning.ReturnCode.SUCCESS, Plc.SetInputIversionState(80, Skinning.Plc.InversionState.Inverted));
             Assert.Equal("PLC_SetInputInversionState_79_1_1", Mpu.Sent);
         }
@@ -162,7 +164,7 @@ namespace CncSkinning.Tests
             };
 
             Assert.True(Plc.SetWatchList(ref bits));
-            Assert.Equal("PLC_SetWatchList_I12O12M3", Mpu.Sent);
+            Assert.Equal("PLC_SetWatchList_I12_O12_M3", Mpu.Sent);
             Assert.Equal(new[] { Skinning.Plc.IOState.IO_LOGICAL_0, Skinning.Plc.IOState.IO_LOGICAL_1, Skinning.Plc.IOState.IO_LOGICAL_0 }, bits.Select(bit => bit.state));
 
             Mpu.Server.State["PLC_GetIoState_12_1"] = "SUCCESS_RESET";

@@ -25,7 +25,7 @@ namespace CncSkinning.Tests
             Assert.Equal("WCS_WcsSelectNext_0", Mpu.Sent);
 
             skinning.BurstMode = false;
-            Assert.Equal("STATE_SAVE_0", Mpu.Sent);
+            Assert.Equal("STATE_SAVE_1", Mpu.Sent);
             skinning.wcs.SelectNextWcs();
             Assert.Equal("WCS_WcsSelectNext_1", Mpu.Sent);
         }

@@ -44,6 +44,18 @@ namespace CncSkinning.Tests
         }
 
         [Fact]
+        public void DeviceErrorRepliesAreReturned()
+        {
+            Mpu.Server.State["SYS_GET_PLCEXP1616NumberofDevices"] = "ERROR_SEND_COMMAND";
+            Mpu.Server.State["SYS_GET_IsENCEXP12Connected"] = "ERROR_SEND_COMMAND";
+
+            Assert.Equal(Skinning.ReturnCode.ERROR_SEND_COMMAND, Mpu.Client.system.GetPLCEXP1616NumberofDevices(out int number_of_devices));
+            Assert.Equal(0, number_of_devices);
+            Assert.Equal(Skinning.ReturnCode.ERROR_SEND_COMMAND, Mpu.Client.system.IsENCEXP12Connected(out bool connected));
+            Assert.False(connected);
+        }
+
+        [Fact]
         public void Ether1616DevicesWithAddressAndNumber()
         {
             // 16777343 is 127.0.0.1 and 33554559 is 127.0.0.2; a device without a number is left out
