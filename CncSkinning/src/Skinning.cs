@@ -1918,11 +1918,11 @@ namespace CncSkinning
                 }
 
                 m_parent.SendAndReceive(command, out String response);
-                var response_value = FromString(response);
-                if (response_value != ReturnCode.SUCCESS)
+                var rc = FromString(response);
+                if (rc != ReturnCode.SUCCESS)
                 {
                     dro_strings = new List<Tuple<string, string, string>> { }.ToArray();
-                    return response_value;
+                    return rc;
                 }
 
                 var split_strings = response.Split('_');
@@ -1942,7 +1942,7 @@ namespace CncSkinning
                 }
                 dro_strings = elements.ToArray();
 
-                return response_value;
+                return rc;
             }
 
             /// <summary>
@@ -2502,10 +2502,10 @@ namespace CncSkinning
                 }
             }
 
-            private void LoadJob(string m_path)
+            private void LoadJob(string path)
             {
                 System.IO.StreamWriter sw = new System.IO.StreamWriter(".\\loadjob.txt");
-                sw.WriteLine(m_path);
+                sw.WriteLine(path);
                 sw.Close();
             }
 
@@ -2992,8 +2992,7 @@ namespace CncSkinning
             /// <param name="sendImmediately">If the data should be sent immediately, this sends a packet for every one of them so YOU need to make sure to send all the data at once</param>
             public ReturnCode SetSkinningDataWord(int index, Int32 value, Boolean sendImmediately = true)
             {
-                const Boolean dataChanged = true;
-                if (index < 1 || index > 12)
+                if (index < 1 || index > skinningData.W.Length)
                 {
                     return ReturnCode.ERROR_INVALID_SKINNING_DATA_WORD_INDEX;
                 }
@@ -3006,7 +3005,7 @@ namespace CncSkinning
                 if (skinningData.W[index] != value)
                 {
                     skinningData.W[index] = value;
-                    skinningData.dataChanged |= dataChanged;
+                    skinningData.dataChanged = true;
                 }
 
                 if (sendSkinning)
@@ -3030,7 +3029,7 @@ namespace CncSkinning
             /// <returns><see cref="ReturnCode"/></returns>
             public ReturnCode GetSkinningDataWord(int index, out Int32 skinning_data_word)
             {
-                if (index < 1 || index > 12)
+                if (index < 1 || index > skinningData.W.Length)
                 {
                     skinning_data_word = 0;
                     return ReturnCode.ERROR_INVALID_SKINNING_DATA_WORD_INDEX;
@@ -3052,7 +3051,6 @@ namespace CncSkinning
             /// <param name="sendImmediately">If the data should be sent immediately, this sends a packet for every one of them so YOU need to make sure to send all the data at once</param>
             public ReturnCode SetSkinningDataFloatWord(int index, Single value, Boolean sendImmediately = true)
             {
-                const Boolean dataChanged = true;
                 if (index < 1 || index > skinningData.FW.Length)
                 {
                     return ReturnCode.ERROR_INVALID_SKINNING_DATA_WORD_INDEX;
@@ -3066,7 +3064,7 @@ namespace CncSkinning
                 if (skinningData.FW[index] != value)
                 {
                     skinningData.FW[index] = value;
-                    skinningData.dataChanged |= dataChanged;
+                    skinningData.dataChanged = true;
                 }
 
                 if (sendSkinning)
@@ -3110,7 +3108,6 @@ namespace CncSkinning
             /// <param name="sendImmediately">If the data should be sent immediately, this sends a packet for every one of them so YOU need to make sure to send all the data at once</param>
             public ReturnCode SetSkinningDataDoubleFloatWord(int index, Double value, Boolean sendImmediately = true)
             {
-                const Boolean dataChanged = true;
                 if (index < 1 || index > skinningData.DFW.Length)
                 {
                     return ReturnCode.ERROR_INVALID_SKINNING_DATA_WORD_INDEX;
@@ -3124,7 +3121,7 @@ namespace CncSkinning
                 if (skinningData.DFW[index] != value)
                 {
                     skinningData.DFW[index] = value;
-                    skinningData.dataChanged |= dataChanged;
+                    skinningData.dataChanged = true;
                 }
 
                 if (sendSkinning)
@@ -5763,8 +5760,8 @@ namespace CncSkinning
             /// <returns></returns>
             public ReturnCode GetWorkpieceOrigin(int axis, out double origin)
             {
-                const string V_SKINNING_COMMAND = "WCS_WcsGetOrigin_";
-                m_parent.SendAndReceive(V_SKINNING_COMMAND + axis, out string response);
+                const string v_SKINNING_COMMAND = "WCS_WcsGetOrigin_";
+                m_parent.SendAndReceive(v_SKINNING_COMMAND + axis, out string response);
                 var rc = FromString(response, out string value);
                 if (rc != ReturnCode.SUCCESS)
                     origin = -999.9;
@@ -5909,7 +5906,7 @@ namespace CncSkinning
 
         }
 
-        #region TOOLING FUNCTIONS
+        #region RETURN CODE FUNCTIONS
 
         /// <summary>
         /// Return Type handler for returning parsed state codes from the MPU <see cref="ReturnCode"/>
